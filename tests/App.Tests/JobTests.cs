@@ -28,7 +28,7 @@ public class JobTests
 
     private static IEnumerable<string> Texts(Form form) => Fields.Select(f => Get<Control>(form, f).Text);
 
-    private static void Type(Form form, params string[] texts)
+    private static void Fill(Form form, params string[] texts)
     {
         for (int i = 0; i < texts.Length; i++) Get<Control>(form, Fields[i]).Text = texts[i];
     }
@@ -59,7 +59,7 @@ public class JobTests
         Assert.Equal("628xxxxxxxxx", Get<Control>(form, "PhoneFormat").Text);
         Assert.Equal("a.com", Get<Control>(form, "FilterUrls").Text);
 
-        Type(form, "budi", "baru", "10", "11", "12", "13", "14", "15");
+        Fill(form, "budi", "baru", "10", "11", "12", "13", "14", "15");
         Get<Control>(form, "FilterUrls").Text = "b.com";
         session.LastUpdate = DateTime.MinValue;
         Get<Button>(form, "btnOK").PerformClick();
@@ -76,7 +76,7 @@ public class JobTests
     public void AnIntervalThatIsNoNumberIsReportedAndWhatCameBeforeStaysSaved()
     {
         var form = Show(new AppSettings(), out var session);
-        Type(form, "budi", "", "abc", "9");
+        Fill(form, "budi", "", "abc", "9");
         var output = new StringWriter();
         var stdout = Console.Out;
         Console.SetOut(output);
@@ -91,7 +91,7 @@ public class JobTests
     public void ResetShowsTheDefaults()
     {
         var form = Show(new AppSettings(), out _);
-        Type(form, "budi", "baru", "10", "11", "12", "13", "14", "15");
+        Fill(form, "budi", "baru", "10", "11", "12", "13", "14", "15");
         Get<Button>(form, "BtnReset").PerformClick();
         Assert.Equal(new[] { "", "", "1", "5", "1", "5", "1", "5" }, Texts(form));
     }
