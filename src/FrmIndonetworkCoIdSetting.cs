@@ -128,11 +128,12 @@ namespace Obsalin
 
                 Session.Cfg.FilterUrls = FilterUrls.Text;
 
-                Session.LastUpdate = DateTime.Now;
+                Session.LastUpdate = DateTime.UtcNow;
             }
             catch (Exception ex)
             {
                 App.Debug(string.Format("ܓܡܶܥݠܳܥܴܴܩܮܧݠܴܳܥܰݠܻݰܽݠݺݠܻݱܽ", step, ex.Message), "薬薋薃薊");
+                DialogResult = DialogResult.None;
             }
         }
 

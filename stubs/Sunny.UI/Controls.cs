@@ -14,11 +14,16 @@ namespace Sunny.UI
     public class UICheckBox : CheckBox { }
     public class UIComboBox : ComboBox { }
 
-    /// <summary>A dialog with OK and Cancel along its bottom; each closes it after its Click handlers.</summary>
+    /// <summary>A dialog with OK and Cancel along its bottom; each closes it after its Click handlers,
+    /// unless one sets DialogResult back to None.</summary>
     public class UIEditForm : Form
     {
         protected UISymbolButton btnOK = new ClosingButton(DialogResult.OK) { Text = "OK" };
         private readonly UISymbolButton btnCancel = new ClosingButton(DialogResult.Cancel) { Text = "Cancel" };
+
+        /// <summary>The button's result while its Click handlers run; kept apart from Form.DialogResult,
+        /// which Mono acts on at once.</summary>
+        public new DialogResult DialogResult { get; set; }
 
         public UIEditForm()
         {
@@ -37,9 +42,11 @@ namespace Sunny.UI
 
             protected override void OnClick(EventArgs e)
             {
-                base.OnClick(e);
-                var form = FindForm();
+                var form = (UIEditForm)FindForm();
                 form.DialogResult = result;
+                base.OnClick(e);
+                if (form.DialogResult != result) return;
+                ((Form)form).DialogResult = result;
                 form.Close();
             }
         }

@@ -85,6 +85,7 @@ public class JobTests
         Assert.Equal("budi", session.Cfg.Username);
         Assert.Equal(new[] { 1, 5 }, new[] { session.Cfg.IntervalListMin, session.Cfg.IntervalListMax });
         Assert.NotEqual("", output.ToString());
+        Assert.True(form.Visible);
     }
 
     [Fact]
