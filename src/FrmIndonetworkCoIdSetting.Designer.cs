@@ -25,17 +25,17 @@ namespace Obsalin
             LblInterval = Put(TabOptions, new UILabel(), 10, 110, 400);
             LblIntervalList = Put(TabOptions, new UILabel(), 30, 140, 140);
             IntervalListMin = Put(TabOptions, new UITextBox(), 180, 140, 50);
-            uiLabel11 = Put(TabOptions, new UILabel { Text = "-" }, 235, 140, 15);
+            LblDash1 = Put(TabOptions, new UILabel { Text = "-" }, 235, 140, 15);
             IntervalListMax = Put(TabOptions, new UITextBox(), 255, 140, 50);
             LblSecond1 = Put(TabOptions, new UILabel(), 315, 140, 100);
             LblIntervalNextPage = Put(TabOptions, new UILabel(), 30, 170, 140);
             IntervalNextPageMin = Put(TabOptions, new UITextBox(), 180, 170, 50);
-            uiLabel7 = Put(TabOptions, new UILabel { Text = "-" }, 235, 170, 15);
+            LblDash2 = Put(TabOptions, new UILabel { Text = "-" }, 235, 170, 15);
             IntervalNextPageMax = Put(TabOptions, new UITextBox(), 255, 170, 50);
             LblSecond2 = Put(TabOptions, new UILabel(), 315, 170, 100);
             LblIntervalDetail = Put(TabOptions, new UILabel(), 30, 200, 140);
             IntervalDetailMin = Put(TabOptions, new UITextBox(), 180, 200, 50);
-            uiLabel1 = Put(TabOptions, new UILabel { Text = "-" }, 235, 200, 15);
+            LblDash3 = Put(TabOptions, new UILabel { Text = "-" }, 235, 200, 15);
             IntervalDetailMax = Put(TabOptions, new UITextBox(), 255, 200, 50);
             LblSecond3 = Put(TabOptions, new UILabel(), 315, 200, 100);
 
