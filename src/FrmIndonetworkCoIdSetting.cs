@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Windows.Forms;
 
 using Sunny.UI;
@@ -165,7 +164,7 @@ namespace Obsalin
 
         public void TranslateForm()
         {
-            CT _ = Sunny.UI.BaseConfig<CT>.Current;
+            CT _ = BaseConfig<CT>.Current;
 
             Text = _.Options;
             TabOptions.Text = _.Options;
@@ -222,7 +221,7 @@ namespace Obsalin
             }
 
             // hasil 
-            FilterPhoneInitialInfo.Text = InitialTranslated + "徬徢" + Sunny.UI.BaseConfig<CT>.Current.PhoneInitial;
+            FilterPhoneInitialInfo.Text = InitialTranslated + "徬徢" + BaseConfig<CT>.Current.PhoneInitial;
         }
 
         protected override void Dispose(bool disposing)
