@@ -191,7 +191,7 @@ namespace Obsalin
 
         public void SetFilterPhoneInitial()
         {
-            string InitialTranslated = "";
+            string initialTranslated = "";
             try
             {
                 FilterPhoneInitial.Text = FilterPhoneInitial.Text.Replace("\uE4EE", "");
@@ -210,7 +210,7 @@ namespace Obsalin
                         {
                             lst.Add(exampleInitial + x + "⦙⦙");
                         }
-                        InitialTranslated = string.Join("뢥뢩", lst);
+                        initialTranslated = string.Join("뢥뢩", lst);
                     }
 
                 }
@@ -221,7 +221,7 @@ namespace Obsalin
             }
 
             // hasil 
-            FilterPhoneInitialInfo.Text = InitialTranslated + "徬徢" + BaseConfig<CT>.Current.PhoneInitial;
+            FilterPhoneInitialInfo.Text = initialTranslated + "徬徢" + BaseConfig<CT>.Current.PhoneInitial;
         }
 
         protected override void Dispose(bool disposing)
